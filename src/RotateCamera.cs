@@ -1,0 +1,24 @@
+using CnControls;
+using UnityEngine;
+
+public class RotateCamera : MonoBehaviour
+{
+    public Transform OriginTransform;
+
+    public Touchpad touchpad;
+
+    public float RotationSpeed = 5.0f;
+
+    /// <summary>
+    /// Only yaw from the touchpad is applied, around world up; pitch is read but never used.
+    /// </summary>
+    public void Update()
+    {
+        float Yaw = touchpad.gethorizentalaxis();
+        float pitch = touchpad.getVerticalAxis();
+
+        // Scaled by deltaTime so turn speed does not depend on frame rate.
+        OriginTransform.Rotate(Vector3.up, Yaw * Time.deltaTime * RotationSpeed);
+    }
+
+}

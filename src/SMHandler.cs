@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SMHandler : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+        
+
+    }
+
+
+  /// <summary>
+  /// Forwards the chosen product unchanged; null or empty is not checked here.
+  /// </summary>
+  public void RemoveAds(string ss)
+    {
+        IAPPlugin.BuyProduct(ss);
+    }
+
+        // Update is called once per frame
+    void Update()
+    {
+    }
+}

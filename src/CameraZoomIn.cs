@@ -72,7 +72,7 @@ public class CameraZoomIn : MonoBehaviour
         {
             crosshair.SetActive(true);
             // The orbit script is turned off so it does not move the camera while aiming.
-            gameObject.GetComponentInParent<rotatedCamera>().enabled = false;
+            gameObject.GetComponentInParent<RotateCamera>().enabled = false;
             // With smooth at 5, Lerp clamps t to 1, so this is a direct jump to the target pose,
             // not a gradual move.
             transform.position = Vector3.Lerp(transform.position, zoomedPos.position, smooth);
@@ -84,7 +84,7 @@ public class CameraZoomIn : MonoBehaviour
             // from there.
             crosshair.transform.position = tempCrosshairPos.transform.position;
             crosshair.SetActive(false);
-            gameObject.GetComponentInParent<rotatedCamera>().enabled = true;
+            gameObject.GetComponentInParent<RotateCamera>().enabled = true;
             transform.position = Vector3.Lerp(transform.position, originalCamPos.position, smooth);
             transform.rotation = Quaternion.Slerp(transform.rotation, originalCamPos.rotation, smooth);
         }

@@ -26,6 +26,5 @@ public class levelInfo : MonoBehaviour
         Constants.selectedLevel = levelNumb;     // Assigning Level
         FirebaseAnalytics.LogEvent("Level_Selection_Screen"+levelNumb, "BtnClick", 1);
         SceneManager.LoadSceneAsync("LoadingScene");
-        FirebaseAnalytics.LogEvent("Level_Selection_Screen" + levelNumb, "BtnClick", 1);
     }
 }

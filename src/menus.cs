@@ -98,21 +98,25 @@ public class menus : MonoBehaviour {
 	{
 		btnClicked.Play();
 		mission1.SetActive(true);
+		Constants.selectedMission = 1;
 	}
 	public void onMission2()
 	{
 		btnClicked.Play();
 		mission2.SetActive(true);
+		Constants.selectedMission = 2;
 	}
 	public void onMission3()
 	{
 		btnClicked.Play();
 		mission3.SetActive(true);
+		Constants.selectedMission = 3;
 	}
 	public void onMission4()
 	{
 		btnClicked.Play();
 		mission4.SetActive(true);
+		Constants.selectedMission = 4;
 	}
 	public void more_apps()
 	{

@@ -40,6 +40,7 @@ public class hudscript : MonoBehaviour
     public Transform [] bulletSpawnPoints;               // write the bullets transforms from where the bullets are spawned
     public GameObject bulletPrefab;                      // write the bullet gameobject from inspector which have to be fired
     public GameObject JumpButton;
+    private IEnumerator runningTimer;
     /// <summary>
     /// This subscribes to a static event and is paired with the removal in OnDisable. Without that
     /// pair, a disabled or destroyed HUD would still receive reward callbacks.
@@ -318,8 +319,11 @@ public class hudscript : MonoBehaviour
         lookText.SetActive(true);
         if (gameData.GetFirstTimeStatus() == 0)
         {
-            
+            SwipeHand.SetActive(true);
+            StartCoroutine(SwipeHandDisableWait());
         }
+        StartCoroutine(runningTimer = timer());
+        StartCoroutine(touchDisplayDisable());
         enemyCopterAI[] enemyBots = FindObjectsOfType<enemyCopterAI>();              // Following code enables all the scripts disable while mission display Time
         foreach(enemyCopterAI bot in enemyBots)
         {   
@@ -359,6 +363,7 @@ public class hudscript : MonoBehaviour
 		}
         levelComplete.SetActive(true);
         gameScreen.SetActive(false);
+        UpdateCompleteScore();
         // Progress only advances when the finished level is the furthest unlocked one. For
         // example, with current level 4, replaying level 2 leaves 4, while finishing level 4 makes
         // it 5.
@@ -424,9 +429,10 @@ public class hudscript : MonoBehaviour
         if(currentHealth <= 30.0f && currentHealth > 0.0f && gameData.GetSoundStatus() == 1)
         {
         }
-        if(currentHealth <= 0.0f)
+        // The time-out path zeroes health itself, after the count is over, and must run on to the failed screen.
+        if(currentHealth <= 0.0f && remTime > 0)
         {
-            StopCoroutine(timer());                         // Stops time if health is finished
+            StopCoroutine(runningTimer);                    // Stops time if health is finished
         }
     }
 

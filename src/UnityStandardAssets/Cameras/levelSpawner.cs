@@ -58,6 +58,7 @@ namespace UnityStandardAssets.Cameras
                 g.GetComponent<EnemyAI>().attackRange = enemy.attackThreshold;
             }
             instructions.text = levelDef.mainString;
+            hud.totalTime = levelDef.timer;
         }
     }
 }

@@ -1,8 +1,20 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class SMHandler : MonoBehaviour
+public class SocialMediaHandler : MonoBehaviour
 {
+    public static SocialMediaHandler Instance;
+    public string oneSignalAppId;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void InitOneSignal()
+    {
+        OneSignal.Init(oneSignalAppId);
+    }
 
     // Use this for initialization
     void Start()

@@ -94,6 +94,8 @@ public class GameplayTests : GameTest
         Do("call HUD onRetryPressed", "frames 3");
         Assert.Equal("Jumps = 0", Hud.JumpText.text);
         Assert.True(Hud.JumpRewardedButton.activeSelf);
+        Do("call HUD OnDonePressed", "call JumpButton jumpFuncCounter");
+        Assert.Equal((0, true), (PlayerPrefs.GetInt("jumpCounter"), Hud.JumpPanel.activeSelf));
     }
 
     [Fact]

@@ -259,7 +259,7 @@ public class hudscript : MonoBehaviour
                 JumpRewardedButton.SetActive(true);
                 jumpcount = 0;
             }
-                jumpcount--;
+            else { jumpcount--; }
                 PlayerPrefs.SetInt("jumpCounter", jumpcount);
             if(jumpcount == 0)
             {
@@ -267,7 +267,7 @@ public class hudscript : MonoBehaviour
             }
             JumpText.text = "Jumps = " + jumpcount;
 
-            // The count can drop below zero here, so the label is clamped to show 0.
+            // The count stops at zero, and the label never shows less than 0.
             if (jumpcount < 0)
             {
                 JumpText.text = "Jumps = " + 0;

@@ -8,8 +8,12 @@ public class levelInitializer : MonoBehaviour
 	// Use this for initialization
 	private void OnEnable()
     {
-        // The unlock loop reruns whenever UnlockLevels is raised.
+        // The unlock loop reruns whenever UnlockLevels is raised while this menu is enabled.
         InAppConsoli.Instance.UnlockLevels += ResetLocksOfLevels;
+    }
+    private void OnDisable()
+    {
+        InAppConsoli.Instance.UnlockLevels -= ResetLocksOfLevels;
     }
     void Start ()
     {

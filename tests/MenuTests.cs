@@ -117,13 +117,15 @@ public class MenuTests : GameTest
     public void PaidPurchasesRemoveAdsAndUnlockEveryLevelAtOnce()
     {
         Load("menuScene");
-        Do("frames 1");
+        var unloaded = Find("Level20").GetComponent<UnityEngine.UI.Button>();
+        Do("load menuScene", "frames 1");
         IAPPlugin.paid = true;
         Do("call Menu RemoveAdsPressed " + InAppConsoli.RemoveAdsProduct, "call Menu UnlockLevelsPressed " + InAppConsoli.UnlockLevelsProduct);
         Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
         Assert.Equal(20, gameData.GetCurrentLevel());
         Assert.True(Find("Level20").GetComponent<UnityEngine.UI.Button>().interactable);
         Assert.False(Find("Lock#20").activeSelf);
+        Assert.False(unloaded.interactable);
     }
 
     [Fact]

@@ -189,6 +189,11 @@ public class GameplayTests : GameTest
         Assert.True(Hud.levelComplete.activeSelf);
         Assert.Equal("200", Hud.completeReward.text);
         Assert.Equal((6, 2, 200), (gameData.GetCurrentLevel(), gameData.GetCurrentMission(), gameData.GetRewardCoin()));
+        Do("frames 5000");
+        Assert.False(Hud.levelFailed.activeSelf);
+        Play(6);
+        Do("put Player 0 0 15", "frames 1", "put Player -4 0 20", "frames 110");
+        Assert.Equal((1, 200), (Hud.completeSound.plays, gameData.GetRewardCoin()));
     }
 
     [Fact]

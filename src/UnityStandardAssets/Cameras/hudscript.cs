@@ -363,6 +363,7 @@ public class hudscript : MonoBehaviour
 		}
         levelComplete.SetActive(true);
         gameScreen.SetActive(false);
+        StopCoroutine(runningTimer);                          // The level is won, so time can no longer run out
         UpdateCompleteScore();
         // Progress only advances when the finished level is the furthest unlocked one. For
         // example, with current level 4, replaying level 2 leaves 4, while finishing level 4 makes
@@ -573,8 +574,9 @@ public class hudscript : MonoBehaviour
     {
         yield return new WaitForSeconds(2.0f);                     // wait for 2 second so that the enemy fall at last.
         // The level completes only when the kill count exactly equals the total. This is checked 2
-        // seconds after each call.
-        if(Constants.enemiesKilled == Constants.totalEnemies)     // When all enemies get killed
+        // seconds after each call while the complete screen is hidden, so two kills close together
+        // complete the level once.
+        if(Constants.enemiesKilled == Constants.totalEnemies && !levelComplete.activeSelf)     // When all enemies get killed
         {
             Constants.levelComplete = true;
             FindObjectOfType<hudscript>().DisplayLevelComplete();   // show level complete Screen

@@ -35,6 +35,6 @@ public class JumpDestruction : MonoBehaviour
     {
         // The effect spawns at the car's position before the car is destroyed.
         GameObject.Instantiate(CarDestructionEffect, other.transform.position, Quaternion.identity);
-        Destroy(other.gameObject);
+        Destroy(other);
     }
 }

@@ -327,14 +327,14 @@ public class hudscript : MonoBehaviour
         enemyCopterAI[] enemyBots = FindObjectsOfType<enemyCopterAI>();              // Following code enables all the scripts disable while mission display Time
         foreach(enemyCopterAI bot in enemyBots)
         {   
-            bot.GetComponent<enemyCopterAI>().enabled = true;
+            bot.enabled = true;
             bot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
         }
 
         EnemyAI[] enemy = FindObjectsOfType<EnemyAI>();
         foreach(EnemyAI enemyBot in enemy)
         {
-            enemyBot.GetComponent<EnemyAI>().enabled = true;
+            enemyBot.enabled = true;
             enemyBot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
             enemyBot.GetComponent<heliRandomPatrol>().enabled = true;
         }
@@ -409,13 +409,13 @@ public class hudscript : MonoBehaviour
         enemyCopterAI[] enemyBot = FindObjectsOfType<enemyCopterAI>();
         foreach (EnemyAI enemyAI in enemy)
         {
-            enemyAI.GetComponent<EnemyAI>().enabled = false;
+            enemyAI.enabled = false;
             enemyAI.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         }
 
         foreach (enemyCopterAI botCopter in enemyBot)
         {
-            botCopter.GetComponent<enemyCopterAI>().enabled = false;
+            botCopter.enabled = false;
             botCopter.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         }
 
@@ -545,7 +545,7 @@ public class hudscript : MonoBehaviour
 
         foreach (Transform bulletSpawnPoint in bulletSpawnPoints)
         {
-            var bullet = (GameObject)Instantiate(bulletPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
+            var bullet = Instantiate(bulletPrefab, bulletSpawnPoint.position, bulletSpawnPoint.rotation);
             bullet.GetComponent<BulletScript>().fireSource = this.gameObject;
             // A bullet only gets velocity when the ray hits something within 10000 units.
             // Otherwise it stays at its spawn point until destroyed.

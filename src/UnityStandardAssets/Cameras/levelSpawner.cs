@@ -47,10 +47,10 @@ namespace UnityStandardAssets.Cameras
                 // wrong, but Range with ints excludes the upper bound.
                 int ind = Random.Range(0, Enemy.Length);
                 GameObject g = Instantiate(Enemy[ind]);
-                g.gameObject.transform.position = enemy.gameObject.transform.position;
+                g.transform.position = enemy.transform.position;
                 // Warp places the agent on the navmesh at the placement point before the agent is
                 // enabled.
-                g.GetComponent<UnityEngine.AI.NavMeshAgent>().Warp(enemy.gameObject.transform.position);
+                g.GetComponent<UnityEngine.AI.NavMeshAgent>().Warp(enemy.transform.position);
                 g.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
                 // The placement's follow distance and attack threshold become the spawned enemy's
                 // chase and attack ranges.

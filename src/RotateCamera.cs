@@ -10,15 +10,14 @@ public class RotateCamera : MonoBehaviour
     public float RotationSpeed = 5.0f;
 
     /// <summary>
-    /// Only yaw from the touchpad is applied, around world up; pitch is read but never used.
+    /// Only yaw from the touchpad is applied, around world up.
     /// </summary>
     public void Update()
     {
-        float Yaw = touchpad.gethorizentalaxis();
-        float pitch = touchpad.getVerticalAxis();
+        float yaw = touchpad.gethorizentalaxis();
 
         // Scaled by deltaTime so turn speed does not depend on frame rate.
-        OriginTransform.Rotate(Vector3.up, Yaw * Time.deltaTime * RotationSpeed);
+        OriginTransform.Rotate(Vector3.up, yaw * Time.deltaTime * RotationSpeed);
     }
 
 }

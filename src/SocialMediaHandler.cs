@@ -27,9 +27,9 @@ public class SocialMediaHandler : MonoBehaviour
   /// <summary>
   /// Forwards the chosen product unchanged; null or empty is not checked here.
   /// </summary>
-  public void RemoveAds(string ss)
+  public void RemoveAds(string productId)
     {
-        IAPPlugin.BuyProduct(ss);
+        IAPPlugin.BuyProduct(productId);
     }
 
         // Update is called once per frame

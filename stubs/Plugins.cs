@@ -60,11 +60,10 @@ namespace CnControls
     /// <summary>Stand-in for the CnControls touch area: reads the last finger drag that the host delivers.</summary>
     public class Touchpad : MonoBehaviour
     {
-        float dx, dy;
-        public void OnDrag(float x, float y) { dx = x; dy = y; }
-        public void OnPointerUp() { dx = dy = 0; }
+        float dx;
+        public void OnDrag(float x, float y) { dx = x; }
+        public void OnPointerUp() { dx = 0; }
         public float gethorizentalaxis() => dx;
-        public float getVerticalAxis() => dy;
     }
 }
 

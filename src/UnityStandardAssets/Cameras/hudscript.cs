@@ -324,19 +324,19 @@ public class hudscript : MonoBehaviour
         }
         StartCoroutine(runningTimer = timer());
         StartCoroutine(touchDisplayDisable());
-        enemyCopterAI[] enemyBots = FindObjectsOfType<enemyCopterAI>();              // Following code enables all the scripts disable while mission display Time
-        foreach(enemyCopterAI bot in enemyBots)
+        enemyCopterAI[] enemyCopters = FindObjectsOfType<enemyCopterAI>();              // Following code enables all the scripts disable while mission display Time
+        foreach(enemyCopterAI copter in enemyCopters)
         {   
-            bot.enabled = true;
-            bot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
+            copter.enabled = true;
+            copter.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
         }
 
-        EnemyAI[] enemy = FindObjectsOfType<EnemyAI>();
-        foreach(EnemyAI enemyBot in enemy)
+        EnemyAI[] enemies = FindObjectsOfType<EnemyAI>();
+        foreach(EnemyAI enemy in enemies)
         {
-            enemyBot.enabled = true;
-            enemyBot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
-            enemyBot.GetComponent<heliRandomPatrol>().enabled = true;
+            enemy.enabled = true;
+            enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
+            enemy.GetComponent<heliRandomPatrol>().enabled = true;
         }
     }
 
@@ -405,18 +405,18 @@ public class hudscript : MonoBehaviour
 
         // Enemies here are only stopped (scripts and agents disabled), not deactivated, and the
         // time scale is left unchanged.
-        EnemyAI[] enemy = FindObjectsOfType<EnemyAI>();
-        enemyCopterAI[] enemyBot = FindObjectsOfType<enemyCopterAI>();
-        foreach (EnemyAI enemyAI in enemy)
+        EnemyAI[] enemies = FindObjectsOfType<EnemyAI>();
+        enemyCopterAI[] enemyCopters = FindObjectsOfType<enemyCopterAI>();
+        foreach (EnemyAI enemy in enemies)
         {
-            enemyAI.enabled = false;
-            enemyAI.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+            enemy.enabled = false;
+            enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         }
 
-        foreach (enemyCopterAI botCopter in enemyBot)
+        foreach (enemyCopterAI copter in enemyCopters)
         {
-            botCopter.enabled = false;
-            botCopter.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+            copter.enabled = false;
+            copter.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         }
 
 
